@@ -249,7 +249,7 @@ public class selectCar : MonoBehaviour
 
 
 
-	public void OnGui (){
+	public void OnGUI (){
 		// At 1080 pixels high: labels 67, buttons 45, padding top 24 and left 27.
 		fontSize = Screen.height / 8;
 		GUI.skin.label.fontSize = fontSize ;   
