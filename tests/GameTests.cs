@@ -43,6 +43,7 @@ public class GameTests
 	public void TouchButtonsDriveTheSelectedCar()
 	{
 		var car = Race(0);
+		Assert.False(Active("Car1"));
 		Scenes.Touch(740, 40, TouchPhase.Stationary, 5);
 		Assert.Equal(0.2f, car.motorInput, 4);
 		Scenes.Touch(740, 40, TouchPhase.Stationary, 25);
@@ -268,6 +269,9 @@ public class GameTests
 		trigger.gameObject.SendMessage("OnTriggerExit", player.GetComponent<BoxCollider>());
 		Scenes.Frames(6);
 		Assert.False(ai[0].active || ai[1].active || trigger.areStarted);
+		trigger.gameObject.SendMessage("OnTriggerStay", player.GetComponent<BoxCollider>());
+		Scenes.Frames(1);
+		Assert.Equal(0, driver.steerInput);
 	}
 
 	[Fact]
