@@ -8,8 +8,7 @@ namespace UnityEngine
 	{
 		public float depth;
 		/// <summary>The enabled cameras of active objects.</summary>
-		public static Camera[] allCameras => Player.objects.Where(o => o.activeInHierarchy)
-			.Select(o => o.GetComponent<Camera>()).Where(c => c && c.enabled).ToArray();
+		public static Camera[] allCameras => Player.Active<Camera>().Where(c => c.enabled).ToArray();
 		public static Camera main => allCameras.FirstOrDefault();
 	}
 
@@ -90,7 +89,7 @@ namespace UnityEngine
 		{
 			Vector3 d = direction.normalized;
 			float nearest = float.MaxValue;
-			foreach (BoxCollider box in Player.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<BoxCollider>()).Where(b => b))
+			foreach (BoxCollider box in Player.Active<BoxCollider>())
 			{
 				Vector3 o = box.transform.InverseTransformPoint(origin), l = box.transform.InverseTransformPoint(origin + d) - o;
 				float enter = float.MinValue, exit = float.MaxValue;

@@ -43,8 +43,11 @@ namespace UnityEngine
 			if (Application.pendingLevel >= 0) Load(Application.pendingLevel);
 		}
 
-		static MonoBehaviour[] Live() => objects.Where(o => o.activeInHierarchy && !o.destroyed)
-			.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(m => m.enabled).ToArray();
+		static MonoBehaviour[] Live() => Active<MonoBehaviour>().Where(m => m.enabled).ToArray();
+
+		/// <summary>The components of type T on the scene's active objects.</summary>
+		internal static IEnumerable<T> Active<T>() where T : Component =>
+			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>());
 
 		/// <summary>Calls a message by name, public or not; an IEnumerator result runs as a coroutine.</summary>
 		internal static void Call(MonoBehaviour m, string name, object value = null)
