@@ -29,13 +29,14 @@ public class CarDamage : MonoBehaviour
 	/// </summary>
 	public void OnCollisionEnter(Collision collision){
 		float depth = Mathf.Clamp(collision.relativeVelocity.magnitude * deformPerSpeed, 0, maxDeform);
-		foreach(ContactPoint contact in collision.contacts)
 		foreach(MeshFilter meshFilter in meshFilters){
-			Vector3 point = meshFilter.transform.InverseTransformPoint(contact.point);
 			Vector3[] vertices = meshFilter.mesh.vertices;
-			for(int v=0;v<vertices.Length;v++)
-				if(Vector3.Distance(vertices[v], point) < deformRadius)
-					vertices[v] = vertices[v] - vertices[v].normalized * depth;
+			foreach(ContactPoint contact in collision.contacts){
+				Vector3 point = meshFilter.transform.InverseTransformPoint(contact.point);
+				for(int v=0;v<vertices.Length;v++)
+					if(Vector3.Distance(vertices[v], point) < deformRadius)
+						vertices[v] = vertices[v] - vertices[v].normalized * depth;
+			}
 			meshFilter.mesh.vertices = vertices;
 		}
 	}
