@@ -8,6 +8,7 @@ public class startCars : MonoBehaviour
 
 	public GameObject [] gameObects;
 	public bool  areStarted = false;
+	private bool isStarting = false;
 
 	private Vector3[] positionOfObjects ;
 	private Quaternion[] rotationOfObjects ;
@@ -35,10 +36,11 @@ public class startCars : MonoBehaviour
 	/// </summary>
 	public IEnumerator OnTriggerStay (Collider other){
 		
-		if (!areStarted) {
+		if (!areStarted && !isStarting) {
 			int i = 0;
 			if (!other.transform.name.Contains("AI") ) 
 			{
+				isStarting = true;
 				for(i=0;i<gameObects.Length;i++)
 				{
 					gameObects[i].transform.position = positionOfObjects[i];
@@ -46,9 +48,11 @@ public class startCars : MonoBehaviour
 					gameObects [i].SetActive (true);
 					gameObects[i].gameObject.GetComponent<AICar_Script>().Reset();
 					yield return new WaitForSeconds(0.1f);
+					if (!isStarting) yield break;
 
 				}
 					areStarted = true;
+					isStarting = false;
 
 			}
 
@@ -58,7 +62,8 @@ public class startCars : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Deactivates the cars in the same staggered order, then clears areStarted.
+	/// Stops a start still under way, deactivates the cars in the same staggered order, then clears
+	/// areStarted.
 	/// </summary>
 	public IEnumerator OnTriggerExit (Collider other){
 
@@ -66,6 +71,7 @@ public class startCars : MonoBehaviour
 		if  (!other.transform.name.Contains("AI") )
 
 		{
+			isStarting = false;
 			for(i=0;i<gameObects.Length;i++)
 			{
 

@@ -259,6 +259,9 @@ public class GameTests
 		Assert.Equal((new Vector3(50, 0, 100), Vector3.zero), (ai[0].transform.position, ai[0].GetComponent<Rigidbody>().velocity));
 		Scenes.Frames(3);
 		Assert.True(ai[1].active && !trigger.areStarted);
+		ai[0].transform.position = new Vector3(50, 0, 120);
+		trigger.gameObject.SendMessage("OnTriggerStay", player.GetComponent<BoxCollider>());
+		Assert.Equal(new Vector3(50, 0, 120), ai[0].transform.position);
 		Scenes.Frames(3);
 		Assert.True(trigger.areStarted);
 		var driver = ai[0].GetComponent<CarControl>();
