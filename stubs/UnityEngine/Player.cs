@@ -19,7 +19,7 @@ namespace UnityEngine
 		/// <summary>Empties the scene and builds level index.</summary>
 		public static void Load(int index)
 		{
-			doomed.AddRange(objects);
+			doomed.AddRange(objects.Where(o => o.transform.parent == null));
 			RemoveDoomed();
 			routines.Clear();
 			Application.pendingLevel = -1;
