@@ -86,7 +86,7 @@ public class selectCar : MonoBehaviour
 		positionToInstantiate.y = 0.5210953f ;
 		positionToInstantiate.z = 3f;
 		// A copy of objToDo's starting position, put back whenever the car controls are hidden.
-		oldPos = new Vector3(objToDo.transform.position.x,objToDo.transform.position.y,objToDo.transform.position.z);
+		oldPos = objToDo.transform.position;
 		
 
 	 
@@ -143,11 +143,9 @@ public class selectCar : MonoBehaviour
 			rightControl.active = true;
 			leftControl.active = true;
 			// objToDo sits 0.2 above the spawn point: 0.5210953 + 0.2 ≈ 0.72.
-			objToDo.transform.position = new Vector3(positionToInstantiate.x,positionToInstantiate.y,positionToInstantiate.z);
-			float tempY  = objToDo.transform.position.y+0.2f;
-			Vector3 tempTransform = objToDo.transform.position;
-			tempTransform.y= tempY ;
-			objToDo.transform.position =tempTransform ;
+			Vector3 position = positionToInstantiate;
+			position.y += 0.2f;
+			objToDo.transform.position = position;
 
 		}
 		else {
@@ -174,10 +172,9 @@ public class selectCar : MonoBehaviour
 			if (currentSelectedCar >= 1 && currentSelectedCar <= 7)
 				if (currentObject.transform.position.y > 0.3f) 
 				{
-					float tempY  = currentObject.transform.position.y-0.11f;
-					Vector3 tempTransform = currentObject.transform.position;
-					tempTransform.y= tempY ;
-					currentObject.transform.position =tempTransform ;
+					Vector3 position = currentObject.transform.position;
+					position.y -= 0.11f;
+					currentObject.transform.position = position;
 				}
 		}
 
@@ -185,16 +182,15 @@ public class selectCar : MonoBehaviour
 		if (currentObject && currentSelectedCar >= 8 && currentSelectedCar <= 9)
 			if (currentObject.transform.position.y < 0.7f) 
 			{
-				float tempY  = currentObject.transform.position.y+0.11f;
-				Vector3 tempTransform = currentObject.transform.position;
-				tempTransform.y= tempY ;
-				currentObject.transform.position =tempTransform ;
+				Vector3 position = currentObject.transform.position;
+				position.y += 0.11f;
+				currentObject.transform.position = position;
 			}
 
 		// The left button moves to the next index and the right button to the previous one; both
 		// wrap around spawnObjects.
 		if (Input.GetMouseButtonUp (0) &&  leftControl.HitTest( Input.mousePosition ) ) {
-			currentSelectedCar = (int)(currentSelectedCar + Mathf.Sign(+1));
+			currentSelectedCar++;
 			textForBuyMode = "Locked!\nYou need ${0}\n to UNLOCK this Car ";
 			if(currentSelectedCar<0)
 				currentSelectedCar = spawnObjects.Length-1;
@@ -213,7 +209,7 @@ public class selectCar : MonoBehaviour
 			}
 		}
 		else if  (Input.GetMouseButtonUp (0) &&  rightControl.HitTest( Input.mousePosition ) ) {
-			currentSelectedCar = (int)(currentSelectedCar + Mathf.Sign(-1));
+			currentSelectedCar--;
 			textForBuyMode = "Locked!\nYou need ${0}\n to UNLOCK this Car ";
 			if(currentSelectedCar<0)
 				currentSelectedCar = spawnObjects.Length-1;

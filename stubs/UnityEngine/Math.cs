@@ -71,7 +71,6 @@ namespace UnityEngine
 		public static float Sin(float f) => System.MathF.Sin(f);
 		public static float Atan2(float y, float x) => System.MathF.Atan2(y, x);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-		public static float Sign(float f) => f >= 0 ? 1 : -1;
 	}
 
 	public struct Rect
