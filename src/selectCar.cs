@@ -230,14 +230,14 @@ public class selectCar : MonoBehaviour
 	/// true spawns the preview only when none exists; false destroys it. currentObject is static,
 	/// so every instance shares one preview.
 	/// </summary>
-	public  void  crateObject (bool bo){
-		if (bo && !currentObject ) {
+	public  void  crateObject (bool show){
+		if (show && !currentObject ) {
 
 			if (spawnObjects.Length > 0) {
 				currentObject = (GameObject)Instantiate(spawnObjects[currentSelectedCar], positionToInstantiate, Quaternion.identity);
 			
 			}
-		} else if (!bo && currentObject) {
+		} else if (!show && currentObject) {
 			Destroy (currentObject);
 		}
 	}
