@@ -7,7 +7,7 @@ public class CarControlRemote : MonoBehaviour
 {
 	// Public member data
 	public CarMain mainCar;
-	private CarControl rb;
+	private CarControl car;
 	public GUITexture leftGuiTexture;
 	public GUITexture upFrontTexture;
 	public GUITexture downFrontTexture;
@@ -69,8 +69,8 @@ public class CarControlRemote : MonoBehaviour
 		monoKFG = touchElement.GetComponent("KGFTouch") as MonoBehaviour;
 		
 	isTouchWheelSelected =  LoadLevel.isTouchSteerEnabled ;
-   	       rb = mainCar.getSelectedCar();
-if(rb.transform.name.Contains("XX"))
+   	       car = mainCar.getSelectedCar();
+if(car.transform.name.Contains("XX"))
 			openDoorsTexture.active = false;
 			
 				// The presence of this file alone selects tilt steering; its contents are never
@@ -95,8 +95,8 @@ if(rb.transform.name.Contains("XX"))
 	
 		// Only the first child whose name contains "Point" is used. Its first one or two children
 		// must carry a Light, and both start switched off.
-		for(int b=0;b<rb.transform.childCount;b++){
-		Transform child = rb.transform.GetChild(b);
+		for(int b=0;b<car.transform.childCount;b++){
+		Transform child = car.transform.GetChild(b);
 		if(child.transform.name.Contains("Point")){
 			pointLights = child;
 			if(pointLights.transform.childCount>1){
@@ -115,8 +115,8 @@ if(rb.transform.name.Contains("XX"))
 	 
 	// Wheel colliders are matched by name substring, and "LR" is also accepted as rear left. If
 	// any of the four is missing, the suspension code in LateUpdate will fail.
-	for(int b=0;b<rb.transform.childCount;b++){
-		Transform child = rb.transform.GetChild(b);
+	for(int b=0;b<car.transform.childCount;b++){
+		Transform child = car.transform.GetChild(b);
 		if(child.transform.name.Contains("WheelsColider")){
 			for(int g=0;g<child.transform.childCount;g++){
 		 		 Transform child1 = child.transform.GetChild(g);
@@ -243,10 +243,10 @@ if(rb.transform.name.Contains("XX"))
 		 // The touch wheel angle is scaled into steer input. For example, 478 degrees gives about
 		 // -1.0, with the sign inverted.
 		 ster=-(TouchSteer.wheelAngle*0.00209f);
-		 rb.steerInput = ster;
+		 car.steerInput = ster;
 	}
 	 if(notOnScreenControls&&(!isTouchWheelSelected))
-	 rb.steerInput = Input.acceleration.x;
+	 car.steerInput = Input.acceleration.x;
 	 
 	 	// Each active touch is tested against every button, so several buttons can act in the same
 	 	// frame.
@@ -256,14 +256,14 @@ if(rb.transform.name.Contains("XX"))
 		{
 		if(accelerateGuiTexture.HitTest(Input.GetTouch(k).position)){
 			monoKFG.enabled = false;
-			if(rb)
+			if(car)
 			{
 	// Throttle ramps by 0.04 per frame while held, reaching full after about 25 frames, and is
 	// clamped to 1.
 	if(acce<1)
 	acce += 0.04f;
-	   rb.readUserInput = true;
-	rb.motorInput = acce <= 1 ? acce : 1;
+	   car.readUserInput = true;
+	car.motorInput = acce <= 1 ? acce : 1;
 		}
 	}
 	
@@ -276,8 +276,8 @@ if(rb.transform.name.Contains("XX"))
 		if(!isTouchWheelSelected)
 		if(ster >-1)
 		ster -= 0.04f;
-	   rb.readUserInput = true;
-		rb.steerInput = ster >= -1 ? ster : -1;
+	   car.readUserInput = true;
+		car.steerInput = ster >= -1 ? ster : -1;
 	}
 	}
 	
@@ -287,8 +287,8 @@ if(rb.transform.name.Contains("XX"))
 		if(!isTouchWheelSelected)
 		if(ster <1)
 		ster += 0.04f;
-	   rb.readUserInput = true;
-	rb.steerInput = ster <= 1 ? ster : 1;
+	   car.readUserInput = true;
+	car.steerInput = ster <= 1 ? ster : 1;
 	}
 	}
 	
@@ -302,12 +302,12 @@ if(rb.transform.name.Contains("XX"))
 		 light1.intensity = 8;
 		
 		
-		 rb.readUserInput = true;
+		 car.readUserInput = true;
 		// Reverse ramps the same way down to -1 and clears the handbrake so the car can back up.
 		if(acce>-1)
 		acce -= 0.04f;
-		rb.handbrakeInput =0;
-		rb.motorInput = acce >= -1 ? acce : -1;
+		car.handbrakeInput =0;
+		car.motorInput = acce >= -1 ? acce : -1;
 		}     
 		if(handBreakeGuiTexture.HitTest(Input.GetTouch(k).position)){
 		monoKFG.enabled = false;
@@ -318,8 +318,8 @@ if(rb.transform.name.Contains("XX"))
 		else
 		 light1.intensity = 8;
 		
-		 rb.readUserInput = true;
-		rb.handbrakeInput =1;
+		 car.readUserInput = true;
+		car.handbrakeInput =1;
 		}
 		if(slowTimeCarTexture)
 		if(slowTimeCarTexture.HitTest(Input.GetTouch(k).position)){
@@ -334,22 +334,22 @@ if(rb.transform.name.Contains("XX"))
 		monoKFG.enabled = false;
 		 // Velocity is cancelled by force and then also zeroed directly, so the car is fully
 		 // stopped before it is uprighted.
-		 rb.rigidbody.AddForce(-rb.rigidbody.velocity, ForceMode.VelocityChange);
+		 car.rigidbody.AddForce(-car.rigidbody.velocity, ForceMode.VelocityChange);
        
-	   rb.rigidbody.AddTorque(-rb.rigidbody.angularVelocity, ForceMode.VelocityChange);
+	   car.rigidbody.AddTorque(-car.rigidbody.angularVelocity, ForceMode.VelocityChange);
 	  
-       rb.rigidbody.velocity =Vector3.zero;
-	   rb.rigidbody.angularVelocity =Vector3.zero;
+       car.rigidbody.velocity =Vector3.zero;
+	   car.rigidbody.angularVelocity =Vector3.zero;
 	 	
 	 	// Keeping only the yaw sets the car back on its wheels while preserving its heading.
-	 	rb.transform.localEulerAngles =new Vector3(0,rb.transform.localEulerAngles.y,0);
+	 	car.transform.localEulerAngles =new Vector3(0,car.transform.localEulerAngles.y,0);
 		
 		 		
 		// Cars below height 5 are lifted by 1.6 so they don't spawn inside the ground.
-		if(rb.transform.position.y <5)
-		  		 rb.transform.position =rb.transform.position + new Vector3(0,1.6f,0);
+		if(car.transform.position.y <5)
+		  		 car.transform.position =car.transform.position + new Vector3(0,1.6f,0);
 	 		 
-			CarDamage carDamage = rb.GetComponent(typeof(CarDamage)) as CarDamage;
+			CarDamage carDamage = car.GetComponent(typeof(CarDamage)) as CarDamage;
 				
 	    if(carDamage)
 			carDamage.DoBounce(); 	
@@ -366,16 +366,16 @@ if(rb.transform.name.Contains("XX"))
 		}else
 	 light1.intensity = 0;
 	 
-	  rb.readUserInput = true;
+	  car.readUserInput = true;
 	  if((!accelerateGuiTexture.HitTest(Input.GetTouch(k).position)))
 	if ((!backGuiTexture.HitTest(Input.GetTouch(k).position))&&(!isTouchWheelSelected))
-		{rb.steerInput = 0;
+		{car.steerInput = 0;
 		ster=0;}
-	rb.motorInput = 0;
+	car.motorInput = 0;
 	acce =0;
-    rb.brakeInput = 0;
-	rb.handbrakeInput = 0;
-	rb.gearInput = 1;
+    car.brakeInput = 0;
+	car.handbrakeInput = 0;
+	car.gearInput = 1;
 	   Time.timeScale = 1;
 		}
 	}			
