@@ -1,4 +1,4 @@
-// One test per job of the game, through its own code as example/Scenes.cs joins it on the engine
+// One test per feature of the game, through its own code as example/Scenes.cs joins it on the engine
 // stand-in's player loop.
 using System.IO;
 using System.Linq;
